@@ -101,5 +101,30 @@ namespace ZenbeTro.Tests
             Assert.Equal("", framer.nextToken(ref input));
             Assert.Equal("tail", input);
         }
+
+        [Fact]
+        public void NextTokenCutsNonAsciiTextAtTheRightBytes()
+        {
+            string block = Block("LOG", "Greeting", "Привет, дорогой мир");
+            string input = block + "REST";
+
+            Message msg = (Message)new ZalterixDecoder("").decode(Encoding.UTF8.GetBytes(new ZalterixFramer().nextToken(ref input)));
+
+            Assert.Equal("Привет, дорогой мир", msg.Data);
+            Assert.Equal("REST", input);
+        }
+
+        [Fact]
+        public void NextTokenOnOneStreamGivesEachMessageInOrderThenNull()
+        {
+            ZalterixFramer framer = new ZalterixFramer();
+            ZalterixDecoder decoder = new ZalterixDecoder("");
+            MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(Block("LOG", "One", "1") + Block("LOG", "Two", "2") + Block("LOG", "Three", "3")));
+
+            Assert.Equal("One", ((Message)decoder.decode(framer.nextToken(stream))).MessageName);
+            Assert.Equal("Two", ((Message)decoder.decode(framer.nextToken(stream))).MessageName);
+            Assert.Equal("Three", ((Message)decoder.decode(framer.nextToken(stream))).MessageName);
+            Assert.Null(framer.nextToken(stream));
+        }
     }
 }

@@ -45,6 +45,7 @@ namespace Zalterix.ZalterixDeviceService
             // Singleline lets '.' cross newlines, and the lazy '*?' stops at the first
             // END_MESSAGE. Two blocks in one text therefore need two calls.
             Regex r = new Regex(expressionSyntax, RegexOptions.Singleline);
+            long readStart = input.Position;
             byte[] blbInput = new byte[input.Length];
             input.Read(blbInput, 0, Convert.ToInt32(input.Length));
             string strInput = System.Text.Encoding.UTF8.GetString(blbInput);
@@ -53,13 +54,15 @@ namespace Zalterix.ZalterixDeviceService
 
             if (m.Success)
             {
-                int iMessageLength = m.Length;
+                // The match counts chars; the byte array and the stream count UTF-8 bytes.
+                int iMessageStart = System.Text.Encoding.UTF8.GetByteCount(strInput.Substring(0, m.Index));
+                int iMessageLength = System.Text.Encoding.UTF8.GetByteCount(m.Value);
                 byte[] result = new byte[iMessageLength];
-                Array.Copy(blbInput, m.Index, result, 0, iMessageLength);
+                Array.Copy(blbInput, iMessageStart, result, 0, iMessageLength);
 
                 // Leaves the stream just after END_MESSAGE, so the caller can take the rest from
                 // here.
-                input.Position = (m.Index + m.Length);
+                input.Position = readStart + iMessageStart + iMessageLength;
 
                 return result;
             }
