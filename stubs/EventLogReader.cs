@@ -56,22 +56,16 @@ namespace System.Diagnostics.Eventing.Reader
             get
             {
                 XmlElement time = m_event["System", EventLogReader.EventNamespace]["TimeCreated", EventLogReader.EventNamespace];
-                if (time == null)
-                    return null;
                 return XmlConvert.ToDateTime(time.GetAttribute("SystemTime"), XmlDateTimeSerializationMode.Local);
             }
         }
 
         /// <summary>
         /// The text of EventData/Data: for an entry written with EventLog.WriteEntry, its message.
-        /// Null when the event has none.
         /// </summary>
         public string FormatDescription()
         {
-            XmlElement eventData = m_event["EventData", EventLogReader.EventNamespace];
-            if (eventData == null || eventData["Data", EventLogReader.EventNamespace] == null)
-                return null;
-            return eventData["Data", EventLogReader.EventNamespace].InnerText;
+            return m_event["EventData", EventLogReader.EventNamespace]["Data", EventLogReader.EventNamespace].InnerText;
         }
 
         public void Dispose()
