@@ -42,6 +42,7 @@ namespace ZenbeTro
             }
             catch (Exception ex)
             {
+                m_eventLog = null;
                 MessageBox.Show("Can't read TDServiceLog. Probably TDServiceLog is empty!" + Environment.NewLine +
                     "Please start application again, after ZALTERIX Device Service startet for the first time!" + Environment.NewLine +
                     "Message: " + ex.Message + Environment.NewLine + "Source: " + ex.Source +
@@ -53,7 +54,7 @@ namespace ZenbeTro
         // load all saved log events
         private void LoadOldEntries()
         {
-            if (m_eventEntries == null)
+            if (m_eventLog == null)
                 return;
 
             // Stops the live EntryWritten handler from adding rows while the stored entries are
@@ -74,21 +75,18 @@ namespace ZenbeTro
 
         private void AddEntryToList(object sender, System.Diagnostics.EntryWrittenEventArgs e)
         {
-            // UpdateList reads the entry from this field, so it must be set first. Invoke waits
-            // for the UI thread, so the field is read before this method returns.
-            m_eventLogEntry = e.Entry;
-
             if (m_lvLog.InvokeRequired)
             {
                 m_lvLog.Invoke(new MethodInvoker(delegate
                 {
-                    // A null argument picks the EventRecord overload, and UpdateList then falls
-                    // back to m_eventLogEntry.
-                    AddEntryToList(null);
+                    AddEntryToList(sender, e);
                 }));
             }
             else
             {
+                // UpdateList reads the entry from this field; it is set only on the UI thread, so
+                // a replay there can't overwrite it in between.
+                m_eventLogEntry = e.Entry;
                 UpdateList();
             }
         }
@@ -250,9 +248,16 @@ namespace ZenbeTro
             }
 
             this.Cursor = Cursors.WaitCursor;
-            WriteLogEntriesToStream(fileWriter);
-            fileWriter.Close();
-            this.Cursor = Cursors.Default;
+            try
+            {
+                WriteLogEntriesToStream(fileWriter);
+            }
+            finally
+            {
+                // Close can still fail while it flushes, so the cursor is reset first.
+                this.Cursor = Cursors.Default;
+                fileWriter.Close();
+            }
         }
 
         private void WriteLogEntriesToStream(System.IO.StreamWriter swriter)

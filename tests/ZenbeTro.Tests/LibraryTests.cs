@@ -86,6 +86,7 @@ namespace ZenbeTro.Tests
         {
             Assert.Null(new ZalterixEncoder().encode("not a message"));
             Assert.Contains("BEGIN_DATA" + Environment.NewLine + "END_DATA", Block("LOG", "Status", ""));
+            Assert.Contains("BEGIN_DATA" + Environment.NewLine + "END_DATA", Encode(new Message("LOG", "Status")));
         }
 
         [Fact]

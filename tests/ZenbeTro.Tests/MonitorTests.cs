@@ -83,6 +83,26 @@ namespace ZenbeTro.Tests
                 Assert.True(form.Visible);
                 Assert.Empty(List(form).Items);
             }
+
+            // A file where the log folder should be: the error box is shown (and closed here),
+            // then the window opens empty.
+            string file = Path.Combine(m_folder, "not-a-folder");
+            File.WriteAllText(file, "");
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + file);
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                    if (!(Application.OpenForms[i] is frmLogMonitor))
+                        Application.OpenForms[i].Close();
+            };
+            timer.Start();
+            using (frmLogMonitor form = Open())
+            {
+                timer.Stop();
+                Assert.True(form.Visible);
+                Assert.Empty(List(form).Items);
+            }
         }
 
         [Fact]

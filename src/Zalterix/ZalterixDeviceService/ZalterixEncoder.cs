@@ -24,9 +24,9 @@ namespace Zalterix.ZalterixDeviceService
                 message += "TYPE: " + tm.MessageType + Environment.NewLine;
                 message += "NAME: " + tm.MessageName + Environment.NewLine;
                 message += "BEGIN_DATA" + Environment.NewLine;
-                // Empty data writes no line, so END_DATA follows BEGIN_DATA directly. Non-empty
-                // data is trimmed.
-                if (tm.Data.Length > 0)
+                // Null or empty data writes no line, so END_DATA follows BEGIN_DATA directly.
+                // Other data is trimmed.
+                if (!string.IsNullOrEmpty(tm.Data))
                     message += tm.Data.Trim() + Environment.NewLine;
                 message += "END_DATA" + Environment.NewLine;
                 message += "END_MESSAGE" + Environment.NewLine;
